@@ -300,7 +300,7 @@ namespace CM3D2ろだ一括検索
         }
 
         private void FinishDownloads() {
-            List<int> num = new List<int>();
+            List<long> num = new List<long>();
 
             foreach (string line in file_list)
             {
@@ -317,7 +317,7 @@ namespace CM3D2ろだ一括検索
 
                 try
                 {
-                    int tmp = int.Parse(Regex.Replace(num_base, "[^\\d]", ""));
+                    long tmp = long.Parse(Regex.Replace(num_base, "[^\\d]", ""));
 
                     num.Add(tmp);
                 }
