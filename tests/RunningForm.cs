@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Drawing;
 using System.IO;
 using System.Threading;
@@ -12,14 +13,28 @@ namespace CM3D2ろだ一括検索.Tests
 {
     /// <summary>
     /// Program.Main と同じく、MainForm を専用のスレッドで Application.Run する。
+    /// Mono の WindowsFormsSynchronizationContext は最初の UI スレッドへ送るので、どのウィンドウも同じ一本のスレッドで順に開く。
     /// </summary>
     sealed class RunningForm
     {
         public static readonly string IniPath = Path.ChangeExtension(typeof(MainForm).Assembly.Location, ".ini");
         public static readonly string HtmlPath = Path.ChangeExtension(typeof(MainForm).Assembly.Location, ".html");
 
+        private static readonly BlockingCollection<Action> ui_queue = new BlockingCollection<Action>();
+
         private readonly MainForm form;
-        private readonly Thread thread;
+        private readonly ManualResetEventSlim closed = new ManualResetEventSlim();
+
+        static RunningForm()
+        {
+            var ui_thread = new Thread(() =>
+            {
+                foreach (Action run in ui_queue.GetConsumingEnumerable()) run();
+            });
+            ui_thread.IsBackground = true;
+            ui_thread.SetApartmentState(ApartmentState.STA);
+            ui_thread.Start();
+        }
 
         // 表示された時点の状態 (Mono は最大化を WindowState に返さないため、ini から読んだ値はここで見る)
         public FormWindowState StartState { get; private set; }
@@ -30,7 +45,7 @@ namespace CM3D2ろだ一括検索.Tests
             var shown = new ManualResetEventSlim();
             MainForm created = null;
             Exception failure = null;
-            thread = new Thread(() =>
+            ui_queue.Add(() =>
             {
                 try
                 {
@@ -48,9 +63,8 @@ namespace CM3D2ろだ一括検索.Tests
                     failure = e;
                     shown.Set();
                 }
+                closed.Set();
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
             Assert.True(shown.Wait(TimeSpan.FromSeconds(30)), "the window did not open");
             Assert.Null(failure);
             form = created;
@@ -93,7 +107,7 @@ namespace CM3D2ろだ一括検索.Tests
         public void Close()
         {
             Do(main_form => main_form.Close());
-            Assert.True(thread.Join(TimeSpan.FromSeconds(30)), "the window did not close");
+            Assert.True(closed.Wait(TimeSpan.FromSeconds(30)), "the window did not close");
         }
     }
 }
