@@ -62,6 +62,7 @@ namespace CM3D2ろだ一括検索.Tests
         {
             var running = new RunningForm();
             running.Do(form => form.Bounds = new Rectangle(150, 160, 700, 500));
+            Assert.True(running.WaitFor(form => form.Bounds == new Rectangle(150, 160, 700, 500)));
             running.Close();
 
             Assert.Equal(new Rectangle(150, 160, 700, 500), ini.ReadWindowBounds());
