@@ -92,6 +92,8 @@ namespace CM3D2ろだ一括検索
             // HTMLファイル生成
             this.html_stream = new StreamWriter(html_path, false, UTF8Encoding.GetEncoding("UTF-8"));
 
+            // アップローダーの行をそのまま書き出すので、ローカルのファイルでもインターネットゾーンとして表示させる (Mark of the Web)
+            this.html_stream.Write("<!-- saved from url=(0014)about:internet -->\r\n");
             this.html_stream.Write("<html>\r\n");
             this.html_stream.Write("<head>\r\n");
             this.html_stream.Write("<meta charset=\"utf-8\">\r\n");

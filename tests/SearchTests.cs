@@ -91,6 +91,8 @@ namespace CM3D2ろだ一括検索.Tests
             // 2015年 (2ページ目) から 2022年以降まで、新しい順
             Assert.Equal(new[] { "cm3d2_0023.zip", "cm3d2_0020.zip", "cm3d2_b_0005.zip", "cm3d2_b_0003.zip", "cm3d2_0001.zip" }, FileNames(rows));
             Assert.Equal(new[] { false, true, false, true, false }, rows.Select(row => row.StartsWith("<tr bgcolor=#ebebeb>")));
+            // アップローダーの行を書いたページは、ローカルのファイルでもインターネットゾーンで表示される
+            Assert.StartsWith("<!-- saved from url=(0014)about:internet -->\r\n<html>", File.ReadAllText(RunningForm.HtmlPath));
             Assert.Equal("メイド 衣装", new IniFile().Read("Settings", "RecentSearchWords", "").Split(',')[0]);
 
             rows = Search(running, urls, "メイド 衣装", true);
