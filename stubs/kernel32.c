@@ -1,6 +1,6 @@
 /*
  * Stand-in for Windows' kernel32, for running under Mono on machines without it.
- * Only the two functions that IniFile (src/Entry.cs) declares:
+ * Only the two functions that IniFile (src/IniFile.cs) declares:
  * GetPrivateProfileString and WritePrivateProfileString, on UTF-8 .ini files.
  * Built by the project file into libkernel32.so beside the exe on non-Windows machines.
  */
