@@ -25,7 +25,7 @@ namespace CM3D2ろだ一括検索
 
         private Stopwatch stop_watch = new Stopwatch();
 
-        private int url_count = new int();
+        private int url_count;
 
         public MainForm()
         {
@@ -182,16 +182,16 @@ namespace CM3D2ろだ一括検索
             string html = UTF8Encoding.UTF8.GetString(e.Result);
 
             // 大まかにHTMLのボディを抽出する
-            string matchObject = Regex.Match(html, "<table cellspacing=\"0\" class=\"table table-small-font table-hover\">[^$]+?</table>").Value;
+            string table_html = Regex.Match(html, "<table cellspacing=\"0\" class=\"table table-small-font table-hover\">[^$]+?</table>").Value;
 
-            if (matchObject == null)
+            if (table_html == null)
             {
                 NextDownload(true);
                 return;
             }
 
             // さらに、テーブルの中身も抽出する
-            string table_body = Regex.Match(matchObject, "<tbody>[^$]+?</tbody>").Value;
+            string table_body = Regex.Match(table_html, "<tbody>[^$]+?</tbody>").Value;
 
             if (table_body == null)
             {
@@ -302,7 +302,7 @@ namespace CM3D2ろだ一括検索
         }
 
         private void FinishDownloads() {
-            List<long> num = new List<long>();
+            List<long> sort_keys = new List<long>();
 
             foreach (string line in file_list)
             {
@@ -319,19 +319,17 @@ namespace CM3D2ろだ一括検索
 
                 try
                 {
-                    long tmp = long.Parse(Regex.Replace(num_base, "[^\\d]", ""));
-
-                    num.Add(tmp);
+                    sort_keys.Add(long.Parse(Regex.Replace(num_base, "[^\\d]", "")));
                 }
                 catch
                 {
-                    num.Add(0);
+                    sort_keys.Add(0);
                 }
             }
 
             string[] file_array = file_list.ToArray();
 
-            Array.Sort(num.ToArray(), file_array);
+            Array.Sort(sort_keys.ToArray(), file_array);
             Array.Reverse(file_array);
 
             for (int i = 0; i < file_array.Length; i++)
