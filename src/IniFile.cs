@@ -90,7 +90,7 @@ public class IniFile
     // FormWindowState型を直に扱う
     public FormWindowState ReadWindowState(string def_state = "Normal")
     {
-        return (FormWindowState)Enum.Parse(typeof(FormWindowState), Read("Window", "State", "Normal"));
+        return (FormWindowState)Enum.Parse(typeof(FormWindowState), Read("Window", "State", def_state));
     }
 
     public void WriteWindowState (FormWindowState win_state)
